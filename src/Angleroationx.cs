@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Advertisements;
+using UnityEngine.Advertisements.Android;
+
+
+public class Angleroationx : MonoBehaviour {
+public GameObject veh;
+public Text xtext ;
+    void Start () {
+        
+    }
+    
+    // Update is called once per frame
+    void Update () {
+		veh = GameObject.FindGameObjectWithTag ("Player");
+		// Quaternion component, from -1 to 1, not degrees.
+		float s=veh.transform.rotation.x;
+		
+		
+		gameObject.transform.Rotate(gameObject.transform.eulerAngles.x,gameObject.transform.eulerAngles.y,s);
+		// Euler angles run 0 to 360, so a -5 tilt reads 355.
+		int f = (int)veh.transform.eulerAngles.x;
+
+			xtext.text = f.ToString ();
+	
+    }
+}

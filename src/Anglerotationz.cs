@@ -1,0 +1,36 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Advertisements;
+using UnityEngine.Advertisements.Android;
+
+public class Anglerotationz : MonoBehaviour
+{
+	public GameObject veh;
+	public float currntz;
+	public Text ztext;
+
+
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        veh = GameObject.FindGameObjectWithTag("Player");
+        // Quaternion component between -1 and 1, not an angle.
+        float s = veh.transform.rotation.z;
+
+
+        gameObject.transform.Rotate(gameObject.transform.eulerAngles.x, gameObject.transform.eulerAngles.y,s);
+
+	
+		// The cast truncates toward zero, so 359.7 degrees shows as 359.
+		int f = (int)veh.transform.eulerAngles.z;
+
+			ztext.text = f.ToString ();
+
+    }
+}
