@@ -692,20 +692,20 @@ public class GameManager : MonoBehaviour {
 
 	public void ratingsystem()
 	{
-		// Stars depend on the remaining timer: over 20 gives three, 11 to 19 gives two, under 10
-		// gives one; exactly 10 or 20 matches no branch and shows none.
+		// Stars depend on the remaining timer: over 20 gives three, 11 to 20 gives two, 10 or
+		// under gives one.
 		if(Timer_Script.Count > 20)
 		{
 			star1.SetActive(true);
 			Invoke("star2i",0.4f);
 			Invoke("star3i",0.8f);
 		}
-		if(Timer_Script.Count > 10 && Timer_Script.Count < 20)
+		if(Timer_Script.Count > 10 && Timer_Script.Count <= 20)
 		{
 			star1.SetActive(true);
 			Invoke("star2i",0.3f);
 		}
-		if(Timer_Script.Count < 10)
+		if(Timer_Script.Count <= 10)
 		{
 			star1.SetActive(true);		
 		}
