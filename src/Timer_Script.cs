@@ -19,7 +19,6 @@ public class Timer_Script : MonoBehaviour
 	void Start()
 	{
 		Count = leveltime;
-		timer_text.text = Count.ToString();
 	}
 
 	void Update()
