@@ -104,7 +104,7 @@ public static class Program
 		Engine.Call(script, method.Name, args);
 	}
 
-	// The loaded scene, the engine's settings and each active object with its UI value.
+	// The loaded scene, the engine's settings and each active object with its UI value and turn.
 	public static string Show()
 	{
 		StringBuilder text = new StringBuilder();
@@ -136,6 +136,7 @@ public static class Program
 		if (scrollbar != null) text.Append(" value " + scrollbar.value);
 		if (slider != null) text.Append(" value " + slider.value);
 		if (audio != null) text.Append(" clip " + audio.clip + (audio.isPlaying ? " playing" : ""));
+		if (!gameObject.transform.rotation.Equals(Quaternion.identity)) text.Append(" rotation " + gameObject.transform.eulerAngles);
 		text.AppendLine();
 		for (int i = 0; i < gameObject.transform.childCount; i++)
 		{
