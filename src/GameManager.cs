@@ -336,6 +336,8 @@ public class GameManager : MonoBehaviour {
 		
 		if(btn == "resume")
 		{
+			// A pause ad still pending would slow time again once the pause panel is gone.
+			CancelInvoke("levelpause_Ads");
 
 
 			if(PlayerPrefs.GetInt("Removeads") == 0)

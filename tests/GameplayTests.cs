@@ -110,6 +110,8 @@ public class GameplayTests : GameTest
 		Assert.Equal(0, Game._gear.value);
 		Assert.Equal(Game.secondary, Game.forward.GetComponent<Image>().color);
 		Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.offroad.jeep.driving.fun", Output);
+		Run("GameManager.inlevelscenebtn pause", "GameManager.inlevelscenebtn resume", "wait 0.5");
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]

@@ -55,6 +55,11 @@ namespace UnityEngine
 			invokes.Add((target, method, clock + delay));
 		}
 
+		internal static void CancelInvoke(MonoBehaviour target, string method)
+		{
+			invokes.RemoveAll(i => i.target == target && i.method == method);
+		}
+
 		internal static void RequestLoad(int level)
 		{
 			pendingLevel = level;

@@ -197,6 +197,11 @@ namespace UnityEngine
 			Engine.AddInvoke(this, methodName, time);
 		}
 
+		public void CancelInvoke(string methodName)
+		{
+			Engine.CancelInvoke(this, methodName);
+		}
+
 		public static void print(object message)
 		{
 			Debug.Log(message);
