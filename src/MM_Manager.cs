@@ -123,9 +123,9 @@ public class MM_Manager : MonoBehaviour
 		// The dust effect is switched on half a second after the menu starts.
 		Invoke("partact", 0.5f);
 		Time.timeScale = 1f;
-		// CurrentBike is restored from "car". PurchasBike increments that same key as a count of
-		// vehicles bought, while Next and Previous write the selection to "bike".
-		CurrentBike = PlayerPrefs.GetInt("car");
+		// CurrentBike is restored from the selection that Next and Previous save as "bike"; "car"
+		// is the count of vehicles bought, which PurchasBike increments.
+		CurrentBike = PlayerPrefs.GetInt("bike");
 
 		rewardcoins_bool = false;
 		inappbool = false;

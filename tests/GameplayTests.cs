@@ -12,7 +12,7 @@ public class GameplayTests : GameTest
 	{
 		PlayerPrefs.SetString("Control", "tilt");
 		PlayerPrefs.SetInt("sposition", 2);
-		PlayerPrefs.SetInt("car", 2);
+		PlayerPrefs.SetInt("bike", 2);
 		Play(7);
 		Assert.Equal("frozen", RenderSettings.skybox.name);
 		Assert.False(Game.water.GetComponent<MeshRenderer>().enabled);
@@ -155,6 +155,7 @@ public class GameplayTests : GameTest
 		PlayerPrefs.SetInt("Help", 1);
 		PlayerPrefs.SetInt("levels", 4);
 		PlayerPrefs.SetInt("car", 1);
+		PlayerPrefs.SetInt("bike", 1);
 		PlayerPrefs.SetInt("totalcoins", 5);
 		Play(5);
 		Run("touch coin1", "touch coin2", "touch finish");

@@ -12,7 +12,7 @@ public class MenuTests : GameTest
 		PlayerPrefs.SetInt("totalcoins", 100);
 		PlayerPrefs.SetInt("coins", 10);
 		PlayerPrefs.SetInt("levels", 2);
-		PlayerPrefs.SetInt("car", 1);
+		PlayerPrefs.SetInt("bike", 1);
 		PlayerPrefs.SetString("Control", "tilt");
 		GameManager.lvlcomplete = true;
 		Program.Start();
@@ -180,7 +180,7 @@ public class MenuTests : GameTest
 		Assert.True(Menu.unlockalert.activeSelf);
 		Assert.False(Menu.loading_panel.activeSelf);
 		Run("MM_Manager.close_unlockalert", "wait 4");
-		Assert.True(Menu.selection_panel.activeSelf && Menu.Bikes[cars - 1].activeSelf);
+		Assert.True(Menu.selection_panel.activeSelf && Menu.Bikes[0].activeSelf);
 		Assert.False(Menu.levels_panel.activeSelf || Menu.unlockalert.activeSelf);
 		PlayerPrefs.SetInt("car", cars);
 		Run("MM_Manager.levelSelection_btn " + level, "wait 4");
