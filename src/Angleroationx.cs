@@ -14,11 +14,11 @@ public Text xtext ;
     // Update is called once per frame
     void Update () {
 		veh = GameObject.FindGameObjectWithTag ("Player");
-		// Quaternion component, from -1 to 1, not degrees.
-		float s=veh.transform.rotation.x;
+		// The vehicle's pitch in degrees, which the dial takes as its own turn.
+		float s=veh.transform.eulerAngles.x;
 		
 		
-		gameObject.transform.Rotate(gameObject.transform.eulerAngles.x,gameObject.transform.eulerAngles.y,s);
+		gameObject.transform.eulerAngles = new Vector3(gameObject.transform.eulerAngles.x,gameObject.transform.eulerAngles.y,s);
 		// Euler angles run 0 to 360, so a -5 tilt reads 355.
 		int f = (int)veh.transform.eulerAngles.x;
 

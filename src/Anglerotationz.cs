@@ -20,11 +20,11 @@ public class Anglerotationz : MonoBehaviour
     void Update()
     {
         veh = GameObject.FindGameObjectWithTag("Player");
-        // Quaternion component between -1 and 1, not an angle.
-        float s = veh.transform.rotation.z;
+        // The vehicle's roll in degrees, which the dial takes as its own turn.
+        float s = veh.transform.eulerAngles.z;
 
 
-        gameObject.transform.Rotate(gameObject.transform.eulerAngles.x, gameObject.transform.eulerAngles.y,s);
+        gameObject.transform.eulerAngles = new Vector3(gameObject.transform.eulerAngles.x, gameObject.transform.eulerAngles.y, s);
 
 	
 		// The cast truncates toward zero, so 359.7 degrees shows as 359.

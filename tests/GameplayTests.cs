@@ -73,6 +73,8 @@ public class GameplayTests : GameTest
 		Assert.Equal("87", GameObject.Find("timer_text").GetComponent<Text>().text);
 		Assert.Equal("355", GameObject.Find("xtext").GetComponent<Text>().text);
 		Assert.Equal("2", GameObject.Find("ztext").GetComponent<Text>().text);
+		Assert.Equal(355, GameObject.Find("xdial").transform.eulerAngles.z, 3);
+		Assert.Equal(2.5, GameObject.Find("zdial").transform.eulerAngles.z, 3);
 	}
 
 	[Fact]
