@@ -116,7 +116,7 @@ public class MM_Manager : MonoBehaviour
 		// Start runs see the old value.
 		instance = this;
 		totalstars.text = PlayerPrefs.GetInt("lives").ToString();
-		Issound = false;
+		Issound = PlayerPrefs.GetInt("Sound") == 2;
 		isinapp = false;
 		isstarreward = false;
 		iscoinsreward = false;
@@ -395,8 +395,8 @@ public class MM_Manager : MonoBehaviour
 		}
 		if (name == "sound")
 		{
-			// Issound true means muted. Start resets it to false, so the first press after a scene
-			// load always mutes, whatever was stored.
+			// Issound true means muted. Start reads it from the stored setting, so the first press
+			// after a scene load turns the stored state over.
 			Issound = !Issound;
 			if (Issound)
 			{
