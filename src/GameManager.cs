@@ -741,9 +741,8 @@ public class GameManager : MonoBehaviour {
 		int totalcoins = PlayerPrefs.GetInt("acoins");
 		playServicesScript.AddScoreToLeaderboard ("LEADERBOARD_ID_COINS", totalcoins);
 
-		// Only the band containing the total is reported, one step per call; totals from 220000 up
-		// to 259999, totals of exactly 640000, 1050000 and 1300000, totals under 100000 and totals
-		// of 1550000 or more match no branch.
+		// Only the band containing the total is reported, one step per call; totals under 100000
+		// and totals of 1550000 or more match no branch.
 		if(totalcoins >= 100000 && totalcoins < 140000)
 		{
 			playServicesScript.UnlockAchievement ("ACHIEVEMENT_ID_COINS_1");
@@ -760,7 +759,7 @@ public class GameManager : MonoBehaviour {
 		{
 			playServicesScript.IncrementAchievement ("ACHIEVEMENT_ID_COINS_2", 1);
 		}
-		else if(totalcoins >= 260000 && totalcoins < 300000)
+		else if(totalcoins >= 220000 && totalcoins < 300000)
 		{
 			playServicesScript.IncrementAchievement ("ACHIEVEMENT_ID_COINS_2", 1);
 		}
@@ -788,7 +787,7 @@ public class GameManager : MonoBehaviour {
 		{
 			playServicesScript.IncrementAchievement ("ACHIEVEMENT_ID_COINS_3", 1);
 		}
-		else if(totalcoins > 640000 && totalcoins < 680000)
+		else if(totalcoins >= 640000 && totalcoins < 680000)
 		{
 			playServicesScript.IncrementAchievement ("ACHIEVEMENT_ID_COINS_4", 1);
 		}
@@ -808,7 +807,7 @@ public class GameManager : MonoBehaviour {
 		{
 			playServicesScript.IncrementAchievement ("ACHIEVEMENT_ID_COINS_4", 1);
 		}
-		else if(totalcoins > 840000 && totalcoins < 880000)
+		else if(totalcoins >= 840000 && totalcoins < 880000)
 		{
 			playServicesScript.IncrementAchievement ("ACHIEVEMENT_ID_COINS_4", 1);
 		}
@@ -828,7 +827,7 @@ public class GameManager : MonoBehaviour {
 		{
 			playServicesScript.IncrementAchievement ("ACHIEVEMENT_ID_COINS_4", 1);
 		}
-		else if(totalcoins > 1050000 && totalcoins < 1100000)
+		else if(totalcoins >= 1050000 && totalcoins < 1100000)
 		{
 			playServicesScript.IncrementAchievement ("ACHIEVEMENT_ID_COINS_5", 1);
 		}
@@ -848,7 +847,7 @@ public class GameManager : MonoBehaviour {
 		{
 			playServicesScript.IncrementAchievement ("ACHIEVEMENT_ID_COINS_5", 1);
 		}
-		else if(totalcoins > 1300000 && totalcoins < 1350000)
+		else if(totalcoins >= 1300000 && totalcoins < 1350000)
 		{
 			playServicesScript.IncrementAchievement ("ACHIEVEMENT_ID_COINS_5", 1);
 		}

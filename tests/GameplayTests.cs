@@ -211,9 +211,8 @@ public class GameplayTests : GameTest
 
 	[Theory]
 	[InlineData(100000, "ACHIEVEMENT_ID_COINS_1", true)]
-	[InlineData(240000, null, false)]
-	[InlineData(640000, null, false)]
-	[InlineData(650000, "ACHIEVEMENT_ID_COINS_4", false)]
+	[InlineData(240000, "ACHIEVEMENT_ID_COINS_2", false)]
+	[InlineData(640000, "ACHIEVEMENT_ID_COINS_4", false)]
 	public void CoinAchievementsGoByTheBandOfTheTotal(int coins, string achievement, bool unlocks)
 	{
 		Play(1);
