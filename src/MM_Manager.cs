@@ -207,10 +207,9 @@ public class MM_Manager : MonoBehaviour
 		// This runs after the progress loop, so both purchased chunks and reached levels end up
 		// enabled. Neither one ever disables a button.
 		unlocklevelinchunks();
-		GameObject[] carNames = CarNames;
-		foreach (GameObject gameObject in carNames)
+		foreach (GameObject carName in CarNames)
 		{
-			gameObject.SetActive(false);
+			carName.SetActive(false);
 		}
 		CarNames[CurrentBike].SetActive(true);
 	}
@@ -786,17 +785,15 @@ public class MM_Manager : MonoBehaviour
 		{
 			CurrentBike = 0;
 		}
-		GameObject[] bikes = Bikes;
-		foreach (GameObject gameObject in bikes)
+		foreach (GameObject bike in Bikes)
 		{
-			gameObject.SetActive(false);
+			bike.SetActive(false);
 		}
 		Bikes[CurrentBike].SetActive(true);
 		PlayerPrefs.SetInt("bike", CurrentBike);
-		GameObject[] carNames = CarNames;
-		foreach (GameObject gameObject2 in carNames)
+		foreach (GameObject carName in CarNames)
 		{
-			gameObject2.SetActive(false);
+			carName.SetActive(false);
 		}
 		CarNames[CurrentBike].SetActive(true);
 		if (CurrentBike > 0)
@@ -894,17 +891,15 @@ public class MM_Manager : MonoBehaviour
 		{
 			CurrentBike = 4;
 		}
-		GameObject[] bikes = Bikes;
-		foreach (GameObject gameObject in bikes)
+		foreach (GameObject bike in Bikes)
 		{
-			gameObject.SetActive(false);
+			bike.SetActive(false);
 		}
 		Bikes[CurrentBike].SetActive(true);
 		PlayerPrefs.SetInt("bike", CurrentBike);
-		GameObject[] carNames = CarNames;
-		foreach (GameObject gameObject2 in carNames)
+		foreach (GameObject carName in CarNames)
 		{
-			gameObject2.SetActive(false);
+			carName.SetActive(false);
 		}
 		CarNames[CurrentBike].SetActive(true);
 		if (CurrentBike > 0)
@@ -998,10 +993,9 @@ public class MM_Manager : MonoBehaviour
 		unlockalert.SetActive(false);
 		levels_panel.SetActive(false);
 		selection_panel.SetActive(true);
-		GameObject[] carNames = CarNames;
-		foreach (GameObject gameObject in carNames)
+		foreach (GameObject carName in CarNames)
 		{
-			gameObject.SetActive(false);
+			carName.SetActive(false);
 		}
 		CarNames[CurrentBike].SetActive(true);
 		Bikes[CurrentBike].SetActive(true);
