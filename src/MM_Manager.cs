@@ -218,8 +218,8 @@ public class MM_Manager : MonoBehaviour
 	{
 		// This rewrites both coin labels every frame with a " $" suffix. It overrides the plain
 		// formats set in Start and PurchasBike within one frame.
-		coins.text = PlayerPrefs.GetInt("totalcoins") + " $".ToString();
-		coinsmenu.text = PlayerPrefs.GetInt("totalcoins") + " $".ToString();
+		coins.text = PlayerPrefs.GetInt("totalcoins") + " $";
+		coinsmenu.text = PlayerPrefs.GetInt("totalcoins") + " $";
 		// A stored 2 pauses all audio. A stored 3 passes both tests and ends unpaused. Any value
 		// below 2, including the default 0, leaves the pause state untouched.
 		if (PlayerPrefs.GetInt("Sound", 0) >= 2)
@@ -800,22 +800,20 @@ public class MM_Manager : MonoBehaviour
 		{
 			// The stats grow with the index. Vehicle 2 gives speed 45, handling 57 and brakes 51.
 			// Vehicle 0 is set separately below to 15, 19 and 17.
-			speedslider.value = (float)((CurrentBike + 1) * 15);
-			handlerslider.value = (float)((CurrentBike + 1) * 19);
-			brakesslider.value = (float)((CurrentBike + 1) * 17);
+			speedslider.value = (CurrentBike + 1) * 15;
+			handlerslider.value = (CurrentBike + 1) * 19;
+			brakesslider.value = (CurrentBike + 1) * 17;
 		}
 		if (CurrentBike < 4)
 		{
 			// The price is the index times 100000 for vehicles 0–3, so vehicle 2 shows 200000.
 			// Vehicle 4 gets an extra 100000 (4×100000+100000 = 500000). These match the amounts
 			// PurchasBike charges.
-			int num = CurrentBike * 100000;
-			vehicleprice.text = num.ToString() + " $";
+			vehicleprice.text = CurrentBike * 100000 + " $";
 		}
 		else if (CurrentBike > 3)
 		{
-			int num2 = CurrentBike * 100000 + 100000;
-			vehicleprice.text = num2.ToString() + " $";
+			vehicleprice.text = (CurrentBike * 100000 + 100000) + " $";
 		}
 		// Vehicle 0 is always owned, so it never shows the buy button.
 		if (CurrentBike == 0)
@@ -904,19 +902,17 @@ public class MM_Manager : MonoBehaviour
 		CarNames[CurrentBike].SetActive(true);
 		if (CurrentBike > 0)
 		{
-			speedslider.value = (float)((CurrentBike + 1) * 15);
-			handlerslider.value = (float)((CurrentBike + 1) * 19);
-			brakesslider.value = (float)((CurrentBike + 1) * 17);
+			speedslider.value = (CurrentBike + 1) * 15;
+			handlerslider.value = (CurrentBike + 1) * 19;
+			brakesslider.value = (CurrentBike + 1) * 17;
 		}
 		if (CurrentBike < 4)
 		{
-			int num = CurrentBike * 100000;
-			vehicleprice.text = num.ToString() + " $";
+			vehicleprice.text = CurrentBike * 100000 + " $";
 		}
 		else if (CurrentBike > 3)
 		{
-			int num2 = CurrentBike * 100000 + 100000;
-			vehicleprice.text = num2.ToString() + " $";
+			vehicleprice.text = (CurrentBike * 100000 + 100000) + " $";
 		}
 		if (CurrentBike == 0)
 		{
