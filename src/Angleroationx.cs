@@ -15,14 +15,14 @@ public Text xtext ;
     void Update () {
 		veh = GameObject.FindGameObjectWithTag ("Player");
 		// The vehicle's pitch in degrees, which the dial takes as its own turn.
-		float s=veh.transform.eulerAngles.x;
+		float pitch=veh.transform.eulerAngles.x;
 		
 		
-		gameObject.transform.eulerAngles = new Vector3(gameObject.transform.eulerAngles.x,gameObject.transform.eulerAngles.y,s);
+		gameObject.transform.eulerAngles = new Vector3(gameObject.transform.eulerAngles.x,gameObject.transform.eulerAngles.y,pitch);
 		// Euler angles run 0 to 360, so a -5 tilt reads 355.
-		int f = (int)veh.transform.eulerAngles.x;
+		int degrees = (int)veh.transform.eulerAngles.x;
 
-			xtext.text = f.ToString ();
+			xtext.text = degrees.ToString ();
 	
     }
 }

@@ -21,16 +21,16 @@ public class Anglerotationz : MonoBehaviour
     {
         veh = GameObject.FindGameObjectWithTag("Player");
         // The vehicle's roll in degrees, which the dial takes as its own turn.
-        float s = veh.transform.eulerAngles.z;
+        float roll = veh.transform.eulerAngles.z;
 
 
-        gameObject.transform.eulerAngles = new Vector3(gameObject.transform.eulerAngles.x, gameObject.transform.eulerAngles.y, s);
+        gameObject.transform.eulerAngles = new Vector3(gameObject.transform.eulerAngles.x, gameObject.transform.eulerAngles.y, roll);
 
 	
 		// The cast truncates toward zero, so 359.7 degrees shows as 359.
-		int f = (int)veh.transform.eulerAngles.z;
+		int degrees = (int)veh.transform.eulerAngles.z;
 
-			ztext.text = f.ToString ();
+			ztext.text = degrees.ToString ();
 
     }
 }
